@@ -1,0 +1,22 @@
+using GoogleMobileAds.Api;
+
+namespace GoogleMobileAds.Common
+{
+  /// <summary>
+  /// Client interface for an interstitial ad.
+  /// </summary>
+  internal interface IGoogleMobileAdsInterstitialClient
+  {
+    void CreateInterstitialAd(string adUnitId);
+
+    void LoadAd(AdRequest request);
+
+    bool IsLoaded();
+
+    void ShowInterstitial();
+
+    void DestroyInterstitial();
+
+    void SetInAppPurchaseParams(IInAppPurchaseListener listener, string androidPublicKey);
+  }
+}
