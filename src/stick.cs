@@ -232,9 +232,9 @@ public class stick : MonoBehaviour
             stage = x + 20;
         }
         yield return new WaitForSeconds(seconds);
-        // Enemy.s is a static read by the new enemy, so it must be set just before Instantiate;
+        // Enemy.LaunchDirection is a static read by the new enemy, so it must be set just before Instantiate;
         // the left side uses 1, the right side -1.
-        Enemy.s = 1;
+        Enemy.LaunchDirection = 1;
 
         ob = Instantiate(enemies, new Vector3(transform.position.x - 70, -10.83f, 0), transform.rotation) as GameObject;
         ob.layer = LayerMask.NameToLayer("TransparentFX");
@@ -284,7 +284,7 @@ public class stick : MonoBehaviour
             stage = x + 20;
         }
         yield return new WaitForSeconds(seconds);
-        Enemy.s = -1;
+        Enemy.LaunchDirection = -1;
         ot = Instantiate(enemies, new Vector3(transform.position.x + 70, -10.83f, 0), transform.rotation) as GameObject;
         ot.layer = LayerMask.NameToLayer("Water");
         ot.GetComponentInChildren<Animator>().SetTrigger(s);
