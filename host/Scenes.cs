@@ -95,7 +95,11 @@ static class Scenes
         game.shocks = Engine.Template(Make("shock"));
         game.shockss = Engine.Template(Make("hit"));
 
-        Make("pause").AddComponent<PauseMenu>();
+        PauseMenu pause = Make("pause").AddComponent<PauseMenu>();
+        pause.firstButton = Animated("resume");
+        pause.firstButton.AddComponent<Button>();
+        pause.secondButton = Animated("home");
+        pause.secondButton.AddComponent<Button>();
 
         // Four ground tiles; the edge detectors, beyond them on both sides, move a tile to the
         // other end as the camera comes near.

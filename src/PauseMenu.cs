@@ -11,8 +11,8 @@ public class PauseMenu : MonoBehaviour
 	/// </summary>
 	public static bool paused=false;
 
-	GameObject firstButton;
-	GameObject secondButton;
+	public GameObject firstButton;
+	public GameObject secondButton;
 
 
 
@@ -30,8 +30,8 @@ public class PauseMenu : MonoBehaviour
 		if (paused) {
 			// Scaled time still runs at 0.001, so a 1 s WaitForSeconds takes about 1000 s.
 			Time.timeScale = 0.001f;
-			firstButton.GetComponent<Button> ().enabled = false;
-			secondButton.GetComponent<Button> ().enabled = false;
+			firstButton.GetComponent<Button> ().enabled = true;
+			secondButton.GetComponent<Button> ().enabled = true;
 			firstButton.GetComponent<Animator>().SetTrigger("g");
 			secondButton.GetComponent<Animator>().SetTrigger("g");
 		}

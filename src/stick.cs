@@ -570,8 +570,7 @@ public class stick : MonoBehaviour
     {
         anim = "kr";
 
-        // Range is exclusive, so chance is 0 to 12 and case 13 below is never reached.
-        int chance = UnityEngine.Random.Range(0, 13);
+        int chance = UnityEngine.Random.Range(0, 14);
 
         if (FindClosestEnemyr() != null)
         {
@@ -979,9 +978,9 @@ public class stick : MonoBehaviour
         FindClosestEnemyl();
 
 
-        // Game speed rises to 1.2x once more than 10 spawns have been scheduled and stays for the
-        // run.
-        if (enem > 10)
+        // Game speed rises to 1.2x once more than 10 spawns have been scheduled, except while the
+        // pause holds (stick.pausecheck).
+        if (enem > 10 && !pausecheck)
         {
             Time.timeScale = 1.2f;
         }

@@ -218,6 +218,32 @@ public class JobTests
     }
 
     [Fact]
+    public void PauseHoldsEarlyAndLateInAGame()
+    {
+        Play play = new Play("stick");
+        play.Do("wait 0.1");
+        Button[] buttons = { GameObject.Find("resume").GetComponent<Button>(), GameObject.Find("home").GetComponent<Button>() };
+        string paused = play.Do("press pause TogglePause", "wait 0.1");
+        Assert.Equal(0.001f, Time.timeScale);
+        Assert.All(buttons, button => Assert.True(button.enabled));
+        Assert.Contains("resume trigger: g", paused);
+        Assert.Contains("home trigger: g", paused);
+        string resumed = play.Do("press pause TogglePause", "wait 0.06");
+        Assert.Equal(1, Time.timeScale);
+        Assert.Contains("resume trigger: b", resumed);
+        Assert.Contains("home trigger: b", resumed);
+        Assert.All(buttons, button => Assert.True(button.enabled));
+        play.Do("wait 0.06");
+        Assert.All(buttons, button => Assert.False(button.enabled));
+
+        Assert.True(play.Until(() => Time.timeScale > 1, 30, strike: true));
+        play.Do("press pause TogglePause", "wait 0.5");
+        Assert.Equal(0.001f, Time.timeScale);
+        play.Do("press pause TogglePause", "wait 0.2");
+        Assert.Equal(1.2f, Time.timeScale);
+    }
+
+    [Fact]
     public void DeadEnemiesFarAwayAndWhatLeavesTheCameraAreRemoved()
     {
         Play play = new Play("stick");
