@@ -170,7 +170,7 @@ public class JobTests
         PlayerPrefs.SetInt("High", 0);
         Play play = new Play("stick");
         Assert.True(play.Until(() => playern.dead, 10));
-        GameObject killer = GameObject.FindGameObjectsWithTag("Enemy").OrderBy(e => Math.Abs(X(e) - X(Player))).First();
+        GameObject killer = Nearest(5);
         string death = play.Do();
         foreach (string line in new[] { "player sound: death", "over trigger: o", "high score text: HighScore : 0" })
             Assert.Contains(line, death);
@@ -255,7 +255,7 @@ public class JobTests
 
         play = new Play("stick");
         Assert.True(play.Until(() => playern.dead, 10));
-        GameObject killer = GameObject.FindGameObjectsWithTag("Enemy").OrderBy(e => Math.Abs(X(e) - X(Player))).First();
+        GameObject killer = Nearest(5);
         Assert.True(play.Until(() => Gone(killer, ref distance), 30));
         Assert.InRange(distance, 99f, 101.5f);
     }

@@ -17,9 +17,9 @@ namespace UnityEngine
         }
     }
 
-    public class Collider2D : Behaviour
+    public abstract class Collider2D : Behaviour
     {
-        internal virtual Vector2 half => Vector2.zero;
+        internal abstract Vector2 half { get; }
     }
 
     public class BoxCollider2D : Collider2D
