@@ -55,7 +55,7 @@ public	Text animatedText,highScoreText;
 			// Turning off the circle collider keeps later contacts from re-running this death
 			// sequence.
 			GetComponent<CircleCollider2D> ().enabled = false;
-			wait (2f);
+			StartCoroutine (wait (2f));
 			StartCoroutine (waite (0.24f));
 		}
 	}

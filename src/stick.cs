@@ -906,6 +906,7 @@ public class stick : MonoBehaviour
     }
     public void Reload()
     {
+        Time.timeScale = 1;
         Application.LoadLevel(Application.loadedLevel);
     }
     bool interad;
@@ -926,7 +927,7 @@ public class stick : MonoBehaviour
             }
             one = false;
         }
-        else { offset(); }
+        else if (pa != null) { offset(); }
         
     }
     IEnumerator watts(float seconds)
@@ -948,6 +949,7 @@ public class stick : MonoBehaviour
     public void menu()
     {
         ads.BannerDestroy();
+        Time.timeScale = 1;
         Application.LoadLevel("menu");
     }
     public void rate()
@@ -1074,7 +1076,7 @@ public class stick : MonoBehaviour
         // handled as taps.
         Ray ray = GetComponent<Camera>().ScreenPointToRay(Input.mousePosition);
         Physics.Raycast(ray, out hit, 100f);
-        if (pa != null && hit.collider == null || hit.transform.name != "path")
+        if (pa != null && (hit.collider == null || hit.transform.name != "path"))
         {
             if (hit.transform != null)
             {

@@ -183,6 +183,7 @@ public class JobTests
         Assert.Contains("game over shown", panel);
         Assert.Contains("out text: Out", panel);
         Assert.Contains("score text: Score : 0", panel);
+        Assert.Null(Player);
         play.Until(() => false, 4);
         int count = play.spawned.Count;
         play.Until(() => false, 4);

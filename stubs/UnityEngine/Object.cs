@@ -16,6 +16,11 @@ namespace UnityEngine
             return name + " (" + GetType().FullName + ")";
         }
 
+        // As in the engine, a destroyed object compares equal to null.
+        public static bool operator ==(Object a, Object b) => Gone(a) ? Gone(b) : ReferenceEquals(a, b);
+        public static bool operator !=(Object a, Object b) => !(a == b);
+        static bool Gone(Object obj) => obj is null || ((obj as Component)?.gameObject ?? obj as GameObject)?.destroyed == true;
+
         // The scripts destroy whole objects only; it is done at the end of the frame.
         public static void Destroy(Object obj)
         {
