@@ -236,7 +236,7 @@ public class stick : MonoBehaviour
         // the left side uses 1, the right side -1.
         Enemy.LaunchDirection = 1;
 
-        ob = Instantiate(enemies, new Vector3(transform.position.x - 70, -10.83f, 0), transform.rotation) as GameObject;
+        ob = Instantiate(enemies, new Vector3(transform.position.x - 70, -10.83f, 0), transform.rotation);
         ob.layer = LayerMask.NameToLayer("TransparentFX");
         ob.GetComponentInChildren<Animator>().SetTrigger(s);
         // Mirrors the left-side enemy so it faces the player.
@@ -285,7 +285,7 @@ public class stick : MonoBehaviour
         }
         yield return new WaitForSeconds(seconds);
         Enemy.LaunchDirection = -1;
-        ot = Instantiate(enemies, new Vector3(transform.position.x + 70, -10.83f, 0), transform.rotation) as GameObject;
+        ot = Instantiate(enemies, new Vector3(transform.position.x + 70, -10.83f, 0), transform.rotation);
         ot.layer = LayerMask.NameToLayer("Water");
         ot.GetComponentInChildren<Animator>().SetTrigger(s);
         isSpawning = false;
@@ -726,7 +726,6 @@ public class stick : MonoBehaviour
         {
             ani.GetComponent<Animator>().SetTrigger(anim);
 
-            float startTime = Time.time;
             StartCoroutine(wats(0.1f, FindClosestEnemyr()));
 
             pa.transform.DOMove(new Vector3(FindClosestEnemyr().transform.position.x-2, pa.transform.position.y, pa.transform.position.z), 0.15f, false);
@@ -755,7 +754,7 @@ public class stick : MonoBehaviour
         if (!playern.dead)
         {
             yield return new WaitForSeconds(seconds);
-            GameObject des = Instantiate(shocks, new Vector3(pa.transform.position.x, pa.transform.position.y, pa.transform.position.z), pa.transform.rotation) as GameObject;
+            GameObject des = Instantiate(shocks, new Vector3(pa.transform.position.x, pa.transform.position.y, pa.transform.position.z), pa.transform.rotation);
             StartCoroutine(after(3f, des));
         }
     }
@@ -767,7 +766,7 @@ public class stick : MonoBehaviour
         if (!playern.dead)
         {
             yield return new WaitForSeconds(seconds);
-            GameObject des = Instantiate(shockss, new Vector3((pa.transform.position.x + g.transform.position.x) / 2, pa.transform.position.y, pa.transform.position.z), pa.transform.rotation) as GameObject;
+            GameObject des = Instantiate(shockss, new Vector3((pa.transform.position.x + g.transform.position.x) / 2, pa.transform.position.y, pa.transform.position.z), pa.transform.rotation);
             StartCoroutine(after(3f, des));
         }
     }

@@ -27,12 +27,12 @@ namespace UnityEngine
             Engine.destroying.Add((GameObject)obj);
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject copy = ((GameObject)original).Clone(null);
+            GameObject copy = (original as GameObject).Clone(null);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            return copy;
+            return copy as T;
         }
     }
 
