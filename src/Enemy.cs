@@ -38,7 +38,7 @@ public class Enemy : MonoBehaviour {
 		if (stagenum == 5) {			
 
 
-			colr = new Color (0, 0, 0, 1);
+			colr = Color.black;
 
 			
 			sp = GetComponentsInChildren<SpriteRenderer> ();
@@ -66,7 +66,7 @@ public class Enemy : MonoBehaviour {
 
 		dead = false;
 		// 1000 units of force along x; the default LaunchDirection of -1 pushes left.
-		GetComponent<Rigidbody2D>().AddForce (new Vector2 (1, 0) * LaunchDirection * 1000);
+		GetComponent<Rigidbody2D>().AddForce (Vector2.right * LaunchDirection * 1000);
 		
 	}
 
@@ -82,7 +82,7 @@ public class Enemy : MonoBehaviour {
 
 
 		// Reset each frame so physics never leaves the sprite tilted.
-		transform.rotation = Quaternion.Euler (0, 0, 0);
+		transform.rotation = Quaternion.identity;
 
 		
 
@@ -93,10 +93,10 @@ public class Enemy : MonoBehaviour {
 				colr = new Color (Random.value, Random.value, Random.value, 1f);
 			}  else if (stagenum2 == 3){
 
-				colr = new Color (1, 1, 1);
+				colr = Color.white;
 
 			} else if (stagenum2 == 1){
-				colr = new Color (0, 0, 0, 1);
+				colr = Color.black;
 			}
 				
 

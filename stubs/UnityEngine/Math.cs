@@ -61,6 +61,7 @@ namespace UnityEngine
     {
         public Vector3 eulerAngles;
 
+        public static Quaternion identity => Euler(0, 0, 0);
         public static Quaternion Euler(float x, float y, float z) => new Quaternion { eulerAngles = new Vector3(x, y, z) };
     }
 
@@ -75,6 +76,9 @@ namespace UnityEngine
             this.b = b;
             this.a = a;
         }
+
+        public static Color black => new Color(0, 0, 0);
+        public static Color white => new Color(1, 1, 1);
 
         public static Color Lerp(Color from, Color to, float t)
         {
