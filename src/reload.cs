@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public class reload:MonoBehaviour
 {
-	int cout;
+	int backPresses;
 
 	public GameObject bling;
 
@@ -13,14 +13,14 @@ public class reload:MonoBehaviour
 
 	void Start ()
 	{
-		cout=0;
+		backPresses=0;
 	}
 	void Update()
 	{
 	
 		if (Input.GetKeyDown (KeyCode.Escape)) {
-			cout=cout+1;
-			if (cout>1) {
+			backPresses=backPresses+1;
+			if (backPresses>1) {
 				#if 	UNITY_EDITOR
 				UnityEditor.EditorApplication.isPlaying = false;
 				#else
@@ -35,7 +35,7 @@ public class reload:MonoBehaviour
 	{
 		bling.SetActive (true);
 		bling.GetComponent<Animator> ().SetTrigger ("b");
-		StartCoroutine (watts (0.2f));
+		StartCoroutine (loadGame (0.2f));
 
 	}
 public void intror()
@@ -47,7 +47,7 @@ public void intror()
 	{
 		intro.SetActive (false);
 	}
-	IEnumerator watts (float seconds)
+	IEnumerator loadGame (float seconds)
 	{
 	
 			yield return new WaitForSeconds(seconds);

@@ -16,7 +16,7 @@ public class stick : MonoBehaviour
     private int yy = 40;
 
    
-    private bool one = true;
+    private bool deathUnhandled = true;
     private bool th;
     // Use this for initialization
     public GameObject shocks, shockss, white;
@@ -29,10 +29,10 @@ public class stick : MonoBehaviour
     {
         // Resets the double-press back counter so a press from the previous run does not count
         // toward quitting.
-        cout = 0;
-        one = true;
+        backPresses = 0;
+        deathUnhandled = true;
         internTurn++;
-        interad = false;
+        interstitialRequested = false;
         count = 0;
         // Requires a GoogleMobileAdsDemoScript on the same GameObject; a fresh interstitial is
         // requested at every scene start.
@@ -63,11 +63,11 @@ public class stick : MonoBehaviour
         Enemy.stagenum2 = UnityEngine.Random.Range(0, 2) == 1 ? 2 : 3;
         Enemy.stagenum3 = 10;
         // Enemy animation trigger used for spawns until the first wave boundary picks a new one.
-        s = "r";
+        enemyTrigger = "r";
 
     }
-    private string s;
-    private string colo = "w";
+    private string enemyTrigger;
+    private string cloudTrigger = "w";
     /// <summary>
     /// stage is the spawn count at which the current wave ends; each wave adds 20, so waves end at
     /// 20, 40, 60 and so on.
@@ -154,14 +154,14 @@ public class stick : MonoBehaviour
 
     private float offsetx;
     private float offsety;
-    bool isSpawning = false, isSpawning1 = false;
+    bool isSpawningRight = false, isSpawningLeft = false;
 
     public float minTime;
     public float maxTime;
 
 
     public GameObject enemies;
-    private GameObject ob, ot;
+    private GameObject leftEnemy, rightEnemy;
 
     public Text ui, ut;
     public static int count;
@@ -178,43 +178,43 @@ public class stick : MonoBehaviour
     /// </summary>
     public void enemyright()
     {
-        if (!isSpawning)
+        if (!isSpawningRight)
         {
-            isSpawning = true;
-            StartCoroutine(SpawnObject(UnityEngine.Random.Range(minTime, maxTime)));
+            isSpawningRight = true;
+            StartCoroutine(SpawnObjectRight(UnityEngine.Random.Range(minTime, maxTime)));
             // enem counts scheduled spawns from both sides and drives wave progression.
             enem++;
         }
     }
     public void enemyleft()
     {
-        if (!isSpawning1)
+        if (!isSpawningLeft)
         {
-            isSpawning1 = true;
-            StartCoroutine(SpawnObject1(UnityEngine.Random.Range(minTime, maxTime)));
+            isSpawningLeft = true;
+            StartCoroutine(SpawnObjectLeft(UnityEngine.Random.Range(minTime, maxTime)));
             enem++;
         }
     }
     int enem = 0;
     public static AudioSource audio;
     public AudioClip play, play1, background;
-    int x = 0;
+    int waveStart = 0;
 
-    IEnumerator SpawnObject1(float seconds)
+    IEnumerator SpawnObjectLeft(float seconds)
     {
 
-        // The two spawns at the wave boundary wait 7 seconds, giving a pause between waves; x
+        // The two spawns at the wave boundary wait 7 seconds, giving a pause between waves; waveStart
         // keeps the boundary so the next stage is measured from it.
         if (enem == stage || enem == stage + 1)
         {
             seconds = 7;
             if (enem == stage)
             {
-                x = stage;
+                waveStart = stage;
             }
         }
         // Either spawner can reach stage + 2 first and advance the wave; stage then moves 20 past
-        // x, e.g. x = 20 gives stage = 40.
+        // waveStart, e.g. waveStart = 20 gives stage = 40.
         if (enem == stage + 2)
         {
             stagenum++;
@@ -227,23 +227,23 @@ public class stick : MonoBehaviour
             }
             else if (stagenum > 2)
             {
-                cloud.GetComponent<Animator>().SetTrigger(colo);
+                cloud.GetComponent<Animator>().SetTrigger(cloudTrigger);
             }
-            stage = x + 20;
+            stage = waveStart + 20;
         }
         yield return new WaitForSeconds(seconds);
         // Enemy.LaunchDirection is a static read by the new enemy, so it must be set just before Instantiate;
         // the left side uses 1, the right side -1.
         Enemy.LaunchDirection = 1;
 
-        ob = Instantiate(enemies, new Vector3(transform.position.x - 70, -10.83f, 0), transform.rotation);
-        ob.layer = LayerMask.NameToLayer("TransparentFX");
-        ob.GetComponentInChildren<Animator>().SetTrigger(s);
+        leftEnemy = Instantiate(enemies, new Vector3(transform.position.x - 70, -10.83f, 0), transform.rotation);
+        leftEnemy.layer = LayerMask.NameToLayer("TransparentFX");
+        leftEnemy.GetComponentInChildren<Animator>().SetTrigger(enemyTrigger);
         // Mirrors the left-side enemy so it faces the player.
-        ob.transform.localScale = (new Vector3(-1f, 1f, 1f));
-        isSpawning1 = false;
+        leftEnemy.transform.localScale = (new Vector3(-1f, 1f, 1f));
+        isSpawningLeft = false;
     }
-    IEnumerator SpawnObject(float seconds)
+    IEnumerator SpawnObjectRight(float seconds)
     {
 
         if (enem == stage || enem == stage + 1)
@@ -251,7 +251,7 @@ public class stick : MonoBehaviour
             seconds = 7;
             if (enem == stage)
             {
-                x = stage;
+                waveStart = stage;
             }
         }
         // Spawn intervals shrink for later waves: 0.3 to 1.9 seconds between stage 40 and 80
@@ -279,16 +279,16 @@ public class stick : MonoBehaviour
             }
             else if (stagenum > 2)
             {
-                cloud.GetComponent<Animator>().SetTrigger(colo);
+                cloud.GetComponent<Animator>().SetTrigger(cloudTrigger);
             }
-            stage = x + 20;
+            stage = waveStart + 20;
         }
         yield return new WaitForSeconds(seconds);
         Enemy.LaunchDirection = -1;
-        ot = Instantiate(enemies, new Vector3(transform.position.x + 70, -10.83f, 0), transform.rotation);
-        ot.layer = LayerMask.NameToLayer("Water");
-        ot.GetComponentInChildren<Animator>().SetTrigger(s);
-        isSpawning = false;
+        rightEnemy = Instantiate(enemies, new Vector3(transform.position.x + 70, -10.83f, 0), transform.rotation);
+        rightEnemy.layer = LayerMask.NameToLayer("Water");
+        rightEnemy.GetComponentInChildren<Animator>().SetTrigger(enemyTrigger);
+        isSpawningRight = false;
 
     }
     IEnumerator wait(float seconds, GameObject g)
@@ -388,7 +388,7 @@ public class stick : MonoBehaviour
             float d = pa.transform.position.x - FindClosestEnemyl().transform.position.x;
             // Against the "fly" enemy type every strike becomes "sh" and spawns a shock effect
             // instead of the normal move.
-            if (s != "fly")
+            if (enemyTrigger != "fly")
             {
                 if (d < 5)
                 {
@@ -525,7 +525,7 @@ public class stick : MonoBehaviour
             else
             {
                 anim = "sh";
-                StartCoroutine(wat(0.1f));
+                StartCoroutine(ShowShock(0.1f));
 
             }
         }
@@ -537,7 +537,7 @@ public class stick : MonoBehaviour
             ani.GetComponent<Animator>().SetTrigger(anim);
 
             st = Time.time;
-            StartCoroutine(wats(0.1f, FindClosestEnemyl()));
+            StartCoroutine(ShowHit(0.1f, FindClosestEnemyl()));
 
             // Dashes the player to stop 2 units short of the enemy in 0.15 seconds.
             pa.transform.DOMove(new Vector3(FindClosestEnemyl().transform.position.x+2, pa.transform.position.y, pa.transform.position.z), 0.15f, false);
@@ -575,7 +575,7 @@ public class stick : MonoBehaviour
         if (FindClosestEnemyr() != null)
         {
             float d = FindClosestEnemyr().transform.position.x - pa.transform.position.x;
-            if (s != "fly")
+            if (enemyTrigger != "fly")
             {
                 if (d < 5)
                 {
@@ -718,7 +718,7 @@ public class stick : MonoBehaviour
             else
             {
                 anim = "sh";
-                StartCoroutine(wat(0.1f));
+                StartCoroutine(ShowShock(0.1f));
 
             }
         }
@@ -726,7 +726,7 @@ public class stick : MonoBehaviour
         {
             ani.GetComponent<Animator>().SetTrigger(anim);
 
-            StartCoroutine(wats(0.1f, FindClosestEnemyr()));
+            StartCoroutine(ShowHit(0.1f, FindClosestEnemyr()));
 
             pa.transform.DOMove(new Vector3(FindClosestEnemyr().transform.position.x-2, pa.transform.position.y, pa.transform.position.z), 0.15f, false);
             if (anim != "sk")
@@ -749,7 +749,7 @@ public class stick : MonoBehaviour
             pa.transform.DOMove(new Vector3(pa.transform.position.x + 15, pa.transform.position.y, pa.transform.position.z), 0.15f, false);
         }
     }
-    IEnumerator wat(float seconds)
+    IEnumerator ShowShock(float seconds)
     {
         if (!playern.dead)
         {
@@ -761,7 +761,7 @@ public class stick : MonoBehaviour
     /// <summary>
     /// Places the hit effect midway between the player and the struck enemy after a short delay.
     /// </summary>
-    IEnumerator wats(float seconds, GameObject g)
+    IEnumerator ShowHit(float seconds, GameObject g)
     {
         if (!playern.dead)
         {
@@ -868,13 +868,13 @@ public class stick : MonoBehaviour
             }
         }
     }
-    int cout = 0;
+    int backPresses = 0;
     void tap()
     {
         // Each began touch triggers one strike; a tap exactly on the camera's x does nothing.
         for (int i = 0; i < Input.touchCount; i++)
         {
-            cout = 0;
+            backPresses = 0;
             Touch touch = Input.GetTouch(i);
             if (touch.phase == TouchPhase.Began && !playern.dead)
             {
@@ -908,28 +908,28 @@ public class stick : MonoBehaviour
         Time.timeScale = 1;
         Application.LoadLevel(Application.loadedLevel);
     }
-    bool interad;
+    bool interstitialRequested;
     GoogleMobileAdsDemoScript ads;
     /// <summary>
-    /// Runs the death sequence once: one guards the menu coroutine and interad guards the ad
-    /// request.
+    /// Runs the death sequence once: deathUnhandled guards the menu coroutine and
+    /// interstitialRequested guards the ad request.
     /// </summary>
     void LateUpdate()
     {
-        if (playern.dead && one)
+        if (playern.dead && deathUnhandled)
         {
-            StartCoroutine(watts(2f));
-            if (!interad)
+            StartCoroutine(ShowMenu(2f));
+            if (!interstitialRequested)
             {
-                StartCoroutine(WaitInterstial(1f));
-                interad = true;
+                StartCoroutine(WaitInterstitial(1f));
+                interstitialRequested = true;
             }
-            one = false;
+            deathUnhandled = false;
         }
         else if (pa != null) { offset(); }
         
     }
-    IEnumerator watts(float seconds)
+    IEnumerator ShowMenu(float seconds)
     {
 
         yield return new WaitForSeconds(seconds);
@@ -938,7 +938,7 @@ public class stick : MonoBehaviour
         ut.text = "Out";
         ui.text = "Score : " + count;
     }
-    IEnumerator WaitInterstial(float seconds)
+    IEnumerator WaitInterstitial(float seconds)
     {
         yield return new WaitForSeconds(seconds);
         // Shows an interstitial only when the scene load count is a multiple of 4, e.g. the 4th
@@ -960,8 +960,8 @@ public class stick : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             // Quits on the second back press; tapping resets the counter.
-            cout++;
-            if (cout > 1)
+            backPresses++;
+            if (backPresses > 1)
             {
                 Application.Quit();
             }
@@ -989,7 +989,7 @@ public class stick : MonoBehaviour
         // and trigger are re-rolled until the count moves on.
         if (enem == stage)
         {
-            colo = color();
+            cloudTrigger = color();
             col = new Color(UnityEngine.Random.value, UnityEngine.Random.value, UnityEngine.Random.value, 1);
             Enemy.stagenum2 = UnityEngine.Random.Range(0, 2) == 1 ? 2 : 3;
             // Before 100 spawns Enemy.stagenum stays 5; later it may be 1, 4 or 5.
@@ -1036,28 +1036,28 @@ public class stick : MonoBehaviour
             {
 
                 case 0:
-                    s = "pr";
+                    enemyTrigger = "pr";
                     break;
                 case 1:
-                    s = "r";
+                    enemyTrigger = "r";
                     break;
                 case 2:
-                    s = "t";
+                    enemyTrigger = "t";
                     break;
                 case 3:
-                    s = "b";
+                    enemyTrigger = "b";
                     break;
                 case 4:
-                    s = "ro";
+                    enemyTrigger = "ro";
                     break;
                 case 5:
-                    s = "fly";
+                    enemyTrigger = "fly";
                     break;
                 case 6:
-                    s = "nin";
+                    enemyTrigger = "nin";
                     break;
                 case 7:
-                    s = "up";
+                    enemyTrigger = "up";
                     break;
 
 
