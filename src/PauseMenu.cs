@@ -39,13 +39,13 @@ public class PauseMenu : MonoBehaviour
 			Time.timeScale = 1;
 			firstButton.GetComponent<Animator>().SetTrigger("b");
 			secondButton.GetComponent<Animator>().SetTrigger("b");
-			StartCoroutine(pause());
+			StartCoroutine(unpause());
 		}
 
 
 	}
 	
-	IEnumerator pause ()
+	IEnumerator unpause ()
 	{
 		yield return new WaitForSeconds (0.1f);
 

@@ -15,9 +15,9 @@ public class player : MonoBehaviour
 	void LateUpdate ()
 	{
 		if (transform.position.y <= -8.69f) {
-			Vector3 player = transform.position;
-			player.y = -8.69f;
-			transform.position = player;
+			Vector3 position = transform.position;
+			position.y = -8.69f;
+			transform.position = position;
 		}
 
 	}

@@ -47,7 +47,7 @@ public	Text animatedText,highScoreText;
 			} else {
 				direction = 1;
 			}
-			// Must be set before waite starts, since that coroutine reads it.
+			// Must be set before knockBack starts, since that coroutine reads it.
 			hitEnemy = other.gameObject;
 			transform.localScale = new Vector3 (-direction, 1, 1);
 		
@@ -56,7 +56,7 @@ public	Text animatedText,highScoreText;
 			// sequence.
 			GetComponent<CircleCollider2D> ().enabled = false;
 			StartCoroutine (wait (2f));
-			StartCoroutine (waite (0.24f));
+			StartCoroutine (knockBack (0.24f));
 		}
 	}
 	IEnumerator wait (float seconds)
@@ -71,7 +71,7 @@ public	Text animatedText,highScoreText;
 	/// After 0.24 s, pushes the player with force 1000 and the enemy with 500, both along
 	/// direction.
 	/// </summary>
-	IEnumerator waite (float seconds)
+	IEnumerator knockBack (float seconds)
 	{
 		
 		if (transform.gameObject != null) {
@@ -85,9 +85,9 @@ public	Text animatedText,highScoreText;
 	{
 		// Keeps the player from dropping below y = -14.67.
 		if (transform.position.y <= -14.67f) {
-			Vector3 player = transform.position;
-			player.y = -14.67f;
-			transform.position = player;
+			Vector3 position = transform.position;
+			position.y = -14.67f;
+			transform.position = position;
 		}
 		
 	}
